@@ -21,7 +21,7 @@ namespace TestAddresser.Dialogs
         public void Ok()
         {
             if(IsValid())
-                TryClose(true);
+                TryCloseAsync(true);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace TestAddresser.Dialogs
 
         public void Cancel()
         {
-            TryClose(false);
+            TryCloseAsync(false);
         }
     }
 }

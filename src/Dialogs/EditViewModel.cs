@@ -35,7 +35,7 @@ namespace TestAddresser.Dialogs
         public void Ok()
         {
             if(IsValid())
-                TryClose(true);
+                TryCloseAsync(true);
         }
 
         private bool IsValid()
@@ -71,7 +71,7 @@ namespace TestAddresser.Dialogs
 
         public void Cancel()
         {
-            TryClose(false);
+            TryCloseAsync(false);
         }
     }
 }

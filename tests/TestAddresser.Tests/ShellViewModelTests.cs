@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using Caliburn.Micro;
+using TestAddresser.Dialogs;
+using Xunit;
+
+namespace TestAddresser.Tests
+{
+    public class ShellViewModelTests
+    {
+        /// <summary>
+        /// Plays the user in the Edit dialog: types into its copy of the contact, then answers.
+        /// </summary>
+        private sealed class UserAtDialog : IWindowManager
+        {
+            private readonly bool? _answer;
+            private readonly Action<Contact> _typing;
+
+            public UserAtDialog(bool? answer, Action<Contact> typing)
+            {
+                _answer = answer;
+                _typing = typing;
+            }
+
+            public bool? ShowDialog(object rootModel)
+            {
+                _typing(((EditViewModel)rootModel).Contact);
+                return _answer;
+            }
+        }
+
+        [Fact]
+        public void ListsSeededContactsByName()
+        {
+            var shell = new ShellViewModel(null);
+
+            Assert.Equal(new[] { "Jane Doe", "John Doe" }, shell.Contacts.Select(x => x.Name));
+        }
+
+        [Fact]
+        public void ExportWritesOneLinePerContactInSortOrder()
+        {
+            new ShellViewModel(null).OnExport();
+
+            Assert.Equal(new[]
+            {
+                "Jane Doe;Cupertino;Jane.Doe@mail.example;+32600000002;Works for Apple",
+                "John Doe;Redmond;John.Doe@mail.example;+34600000001;Works for Microsoft"
+            }, File.ReadAllLines("Exported_contacts.txt"));
+        }
+    }
+}
