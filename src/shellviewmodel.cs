@@ -132,6 +132,8 @@ namespace TestAddresser
                     _sortSelector = x => x.Address;
                     break;
                 case "Email":
+                    _sortSelector = x => x.Email;
+                    break;
                 case "Phone number":
                     _sortSelector = x => x.Phonenumber;
                     break;

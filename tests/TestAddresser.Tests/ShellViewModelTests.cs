@@ -49,5 +49,21 @@ namespace TestAddresser.Tests
                 "John Doe;Redmond;John.Doe@mail.example;+34600000001;Works for Microsoft"
             }, File.ReadAllLines("Exported_contacts.txt"));
         }
+
+        [Fact]
+        public void SortOrdersByTheClickedColumn()
+        {
+            // After the edit John's e-mail comes first and his phone number last.
+            var shell = new ShellViewModel(new UserAtDialog(true, x => x.Email = "Aaron@mail.example"));
+            shell.SelectedContact = shell.Contacts.Single(x => x.Name == "John Doe");
+            shell.OnEdit();
+
+            shell.OnSort("Phone number");
+            Assert.Equal(new[] { "Jane Doe", "John Doe" }, shell.Contacts.Select(x => x.Name));
+            shell.OnSort("Email");
+            Assert.Equal(new[] { "John Doe", "Jane Doe" }, shell.Contacts.Select(x => x.Name));
+            shell.OnSort("Unknown");
+            Assert.Equal(new[] { "John Doe", "Jane Doe" }, shell.Contacts.Select(x => x.Name));
+        }
     }
 }
