@@ -88,12 +88,6 @@ namespace TestAddresser
                 _contacts.Add(model.Contact);
                 NotifyOfPropertyChange(() => Contacts);
             }
-            else
-            {
-                SelectedContact.Comments = model.Contact.Comments;
-
-                NotifyOfPropertyChange(() => Contacts);
-            }   
         }
 
         public void OnDelete()

@@ -49,14 +49,14 @@ namespace TestAddresser.Dialogs
 
         /// <summary>
         /// Blank input is accepted because the e-mail field is optional. Anything else must match
-        /// the pattern, with either a domain of 2 to 4 letters at the end or a dotted-quad address.
+        /// the pattern, ending in either a domain of 2 or more letters or a dotted-quad address.
         /// </summary>
         private bool IsValidEmail(string email)
         {
             if (string.IsNullOrEmpty(email.Trim())) 
                 return true;
 
-            return Regex.IsMatch(email, @"^[\w!#$%&'*+\-/=?\^_`{|}~]+(\.[\w!#$%&'*+\-/=?\^_`{|}~]+)*@((([\-\w]+\.)+[a-zA-Z]{2,4})|(([0-9]{1,3}\.){3}[0-9]{1,3}))$");
+            return Regex.IsMatch(email, @"^[\w!#$%&'*+\-/=?\^_`{|}~]+(\.[\w!#$%&'*+\-/=?\^_`{|}~]+)*@((([\-\w]+\.)+[a-zA-Z]{2,})|(([0-9]{1,3}\.){3}[0-9]{1,3}))$");
         }
 
         public void Cancel()

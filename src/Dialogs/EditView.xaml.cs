@@ -32,18 +32,5 @@ namespace TestAddresser.Dialogs
                 e.Handled = true;
             }
         }
-
-        private void EditView_OnSizeChanged(object sender, SizeChangedEventArgs e)
-        {
-            if (Convert.ToInt32(e.PreviousSize.Width) == 0)
-                return;
-
-            if (Convert.ToInt32(e.PreviousSize.Height) == 0)
-                return;
-
-            var dummy = 0;
-
-            Application.Current.MainWindow.Dispatcher.Invoke(new Func<int>(() => 5 / dummy));
-        }
     }
 }

@@ -65,5 +65,21 @@ namespace TestAddresser.Tests
             shell.OnSort("Unknown");
             Assert.Equal(new[] { "John Doe", "Jane Doe" }, shell.Contacts.Select(x => x.Name));
         }
+
+        [Fact]
+        public void EditReplacesTheContactOnlyOnOk()
+        {
+            foreach (var answer in new[] { true, false })
+            {
+                var shell = new ShellViewModel(new UserAtDialog(answer, x => x.Comments = "Moved to Lisbon"));
+                var jane = shell.Contacts.Single(x => x.Name == "Jane Doe");
+                shell.SelectedContact = jane;
+                shell.OnEdit();
+
+                Assert.Equal(new[] { "Jane Doe", "John Doe" }, shell.Contacts.Select(x => x.Name));
+                Assert.Equal(answer ? "Moved to Lisbon" : "Works for Apple", shell.Contacts.First().Comments);
+                Assert.Equal(answer, !shell.Contacts.Contains(jane));
+            }
+        }
     }
 }
