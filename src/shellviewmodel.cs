@@ -62,7 +62,7 @@ namespace TestAddresser
             // ShowDialog returns a nullable bool, so only an explicit true counts as acceptance.
             if (result == true)
             {
-                if (_contacts.Any(x => x.Name == model.Contact.Name) && _contacts.Any(x => x.Phonenumber == model.Contact.Phonenumber))
+                if (_contacts.Any(x => x.Name == model.Contact.Name && x.Phonenumber == model.Contact.Phonenumber))
                 {
                     MessageBox.Show("Internal error occurred");
                 }
@@ -92,14 +92,7 @@ namespace TestAddresser
 
         public void OnDelete()
         {
-            if (_contacts.Count > 5)
-            {
-                _contacts.Remove(_contacts.OrderBy(_sortSelector).Last());
-            }
-            else
-            {
-                _contacts.Remove(SelectedContact);
-            }
+            _contacts.Remove(SelectedContact);
 
             NotifyOfPropertyChange(() => Contacts);
         }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Caliburn.Micro;
 using TestAddresser.Dialogs;
 using Xunit;
@@ -80,6 +82,22 @@ namespace TestAddresser.Tests
                 Assert.Equal(answer ? "Moved to Lisbon" : "Works for Apple", shell.Contacts.First().Comments);
                 Assert.Equal(answer, !shell.Contacts.Contains(jane));
             }
+        }
+
+        [Fact]
+        public void DeleteRemovesTheSelectedContactOnly()
+        {
+            var shell = new ShellViewModel(null);
+            // Add names MessageBox, which does not run here, so the list grows past five directly.
+            var contacts = (ObservableCollection<Contact>)typeof(ShellViewModel)
+                .GetField("_contacts", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shell);
+            foreach (var name in new[] { "Ann", "Bob", "Max", "Zoe" })
+                contacts.Add(new Contact { Name = name });
+
+            shell.SelectedContact = shell.Contacts.Single(x => x.Name == "Jane Doe");
+            shell.OnDelete();
+
+            Assert.Equal(new[] { "Ann", "Bob", "John Doe", "Max", "Zoe" }, shell.Contacts.Select(x => x.Name));
         }
     }
 }
