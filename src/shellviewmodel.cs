@@ -77,6 +77,8 @@ namespace TestAddresser
 
         public void OnEdit()
         {
+            if (SelectedContact == null) return;
+
             var model = new EditViewModel(SelectedContact);
             var result = _windowManager.ShowDialog(model);
 

@@ -82,6 +82,11 @@ namespace TestAddresser.Tests
                 Assert.Equal(answer ? "Moved to Lisbon" : "Works for Apple", shell.Contacts.First().Comments);
                 Assert.Equal(answer, !shell.Contacts.Contains(jane));
             }
+
+            // With nothing selected there is nothing to edit: no dialog, and the list stays.
+            var unselected = new ShellViewModel(new UserAtDialog(true, x => x.Comments = "Moved to Lisbon"));
+            unselected.OnEdit();
+            Assert.Equal(new[] { "Works for Apple", "Works for Microsoft" }, unselected.Contacts.Select(x => x.Comments));
         }
 
         [Fact]
