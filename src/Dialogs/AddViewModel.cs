@@ -30,16 +30,16 @@ namespace TestAddresser.Dialogs
         /// </summary>
         private bool IsValid()
         {
-            string validationMassage = string.Empty;
+            string validationMessage = string.Empty;
 
-            if (Contact.Name.Trim().Length == 0) validationMassage = "Contact name is mandatory";
-            if (Contact.Name.Length == 0) validationMassage = "Contact name is mandatory";
-            if (!IsValidEmail(Contact.Email)) validationMassage = "Contact email is not valid";
-            if (Contact.Phonenumber.Trim().Length == 0) validationMassage = "Contact phone number is mandatory";
+            if (Contact.Name.Trim().Length == 0) validationMessage = "Contact name is mandatory";
+            if (Contact.Name.Length == 0) validationMessage = "Contact name is mandatory";
+            if (!IsValidEmail(Contact.Email)) validationMessage = "Contact email is not valid";
+            if (Contact.Phonenumber.Trim().Length == 0) validationMessage = "Contact phone number is mandatory";
 
-            if (!string.IsNullOrEmpty(validationMassage))
+            if (!string.IsNullOrEmpty(validationMessage))
             {
-                MessageBox.Show(validationMassage, "Validation error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(validationMessage, "Validation error", MessageBoxButton.OK, MessageBoxImage.Hand);
 
                 return false;
             }

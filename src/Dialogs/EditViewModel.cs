@@ -40,16 +40,16 @@ namespace TestAddresser.Dialogs
 
         private bool IsValid()
         {
-            string validationMassage = string.Empty;
+            string validationMessage = string.Empty;
 
             // Each failing check overwrites the message, so only the last failing check is shown.
-            if (Contact.Name.Trim().Length == 0) validationMassage = "Contact name is mandatory";
-            if (Contact.Name.Length == 0) validationMassage = "Contact name is mandatory";
-            if (!IsValidEmail(Contact.Email)) validationMassage = "Contact email is not valid";
+            if (Contact.Name.Trim().Length == 0) validationMessage = "Contact name is mandatory";
+            if (Contact.Name.Length == 0) validationMessage = "Contact name is mandatory";
+            if (!IsValidEmail(Contact.Email)) validationMessage = "Contact email is not valid";
 
-            if (!string.IsNullOrEmpty(validationMassage))
+            if (!string.IsNullOrEmpty(validationMessage))
             {
-                MessageBox.Show(validationMassage, "Validation error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(validationMessage, "Validation error", MessageBoxButton.OK, MessageBoxImage.Hand);
 
                 return false;
             }
