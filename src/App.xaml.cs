@@ -12,7 +12,7 @@ namespace TestAddresser
     {
         public App()
         {
-            RegisterLoadingEmbededAssemblies();
+            RegisterLoadingEmbeddedAssemblies();
         }
 
         /// <summary>
@@ -20,7 +20,7 @@ namespace TestAddresser
         /// "TestAddresser.libs.&lt;name&gt;.dll" when normal probing fails. Returning null lets
         /// resolution fail as usual.
         /// </summary>
-        private static void RegisterLoadingEmbededAssemblies()
+        private static void RegisterLoadingEmbeddedAssemblies()
         {
             AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
             {
